@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class Destripador : MonoBehaviour
+{
+    Rigidbody2D cuerpo; 
+    public LayerMask Personaje;
+    public LayerMask Ground;
+    bool subiendo;
+    bool atackando;
+    float furia = -2;
+    void Start()
+    {
+        cuerpo = GetComponent<Rigidbody2D>();
+    }
+
+    void Update()
+    {
+        if(Physics2D.Raycast(transform.position, Vector2.down, 10f, Personaje)&& subiendo==false)
+        {
+            atackando = true;
+        }
+
+        if (atackando == true)
+        {
+            cuerpo.velocity = new Vector2(cuerpo.velocity.x, furia);
+            furia -= 0.3f;
+        }
+
+        if (Physics2D.Raycast(transform.position, Vector2.down, 0.6f, Ground))
+        {
+            atackando = false;
+            subiendo = true;
+            cuerpo.velocity = new Vector2(cuerpo.velocity.x, 2);
+            furia = -2;
+        }
+
+        if (Physics2D.Raycast(transform.position, Vector2.up, 1.5f, Ground) && subiendo == true)
+        {
+            cuerpo.velocity = new Vector2(0, 0);
+            subiendo = false;
+
+
+        }
+    }
+}

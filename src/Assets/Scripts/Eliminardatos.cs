@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Eliminardatos : MonoBehaviour
+{
+    public void eliminacion()
+    {
+        PlayerPrefs.DeleteAll();
+    }
+}

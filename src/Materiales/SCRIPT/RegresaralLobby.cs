@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+public class RegresaralLobby : MonoBehaviour
+{
+    public void restart ()
+    {
+        SceneManager.LoadScene("Lobby");
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class QuitarJuego : MonoBehaviour
+{
+    public void Quitar ()
+    {
+        Application.Quit();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Quitaranimatrans : MonoBehaviour
+{
+    public void JAJA ()
+    {
+        Destroy(gameObject, 0f);
+    }
+}
