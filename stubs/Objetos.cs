@@ -40,6 +40,11 @@ namespace UnityEngine
         {
             Escena.destrucciones.Add((obj, Time.time + t));
         }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return Escena.objetos.Where(objeto => objeto.activeInHierarchy).SelectMany(objeto => objeto.componentes.OfType<T>()).ToArray();
+        }
     }
 
     public sealed class GameObject : Object
