@@ -17,7 +17,6 @@ public class Nivel1
     public readonly GameObject gameover;
     public readonly TextMeshProUGUI monedas;
     public readonly TextMeshProUGUI puntaje;
-    public readonly GameObject moneda;
     readonly Animator animator;
     int finAtaque;
 
@@ -28,8 +27,8 @@ public class Nivel1
         camara.AddComponent<CinemachineVirtualCamera>();
         gameover = Prefab("GameOver");
         TextMeshProUGUI puntajegame = Hijo(new GameObject("PuntajeGameOver"), gameover, 0, 0).AddComponent<TextMeshProUGUI>();
-        moneda = Prefab("Moneda");
-        Moneda(moneda);
+        GameObject moneda = Moneda(0, 0);
+        moneda.SetActive(false);
 
         jugador = Caja("Jugador", 0, 0, 0.8f, 1, false);
         jugador.tag = "Player";
@@ -67,7 +66,7 @@ public class Nivel1
         sapoNorm.explotar = Prefab("Explosion");
         sapoNorm.explotarEspecial = Prefab("ExplosionEspecial");
         sapoNorm.monedas = moneda;
-        Moneda(Caja("Moneda", 2, 0, 0.5f, 0.5f, true));
+        Moneda(2, 0);
         Caja("Pinchos", -3, 0, 1, 1, true).AddComponent<Dañarjugador>();
         monedas = new GameObject("Monedas").AddComponent<TextMeshProUGUI>();
         monedas.gameObject.AddComponent<moneyyy>();
@@ -102,16 +101,14 @@ public class Nivel1
         return hijo;
     }
 
-    static void Moneda(GameObject moneda)
+    static GameObject Moneda(float x, float y)
     {
-        if (!moneda.GetComponent<BoxCollider2D>())
-        {
-            moneda.AddComponent<BoxCollider2D>().isTrigger = true;
-        }
+        GameObject moneda = Caja("Moneda", x, y, 0.5f, 0.5f, true);
         moneda.AddComponent<Rigidbody2D>();
         cojer cojer = moneda.AddComponent<cojer>();
         cojer.particulas = Prefab("Particulas");
         cojer.cojida = Prefab("SonidoMoneda");
+        return moneda;
     }
 
     public void Jugar(int cuadros)
