@@ -64,7 +64,7 @@ namespace UnityEngine
             Time.frameCount = 0;
         }
 
-        static List<GameObject> Activos()
+        internal static List<GameObject> Activos()
         {
             return objetos.Where(objeto => objeto.activeInHierarchy).ToList();
         }

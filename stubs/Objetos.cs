@@ -43,7 +43,7 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            return Escena.objetos.Where(objeto => objeto.activeInHierarchy).SelectMany(objeto => objeto.componentes.OfType<T>()).ToArray();
+            return Escena.Activos().SelectMany(objeto => objeto.componentes.OfType<T>()).ToArray();
         }
     }
 
