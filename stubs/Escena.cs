@@ -1,6 +1,6 @@
 // Plain stand-in for the Unity engine's player loop and 2D physics, written from the calls of the game's
-// scripts: the host plays frames with Escena.Paso. Bodies move by their velocity (no gravity, no collisions);
-// box colliders give trigger messages and raycast hits.
+// scripts: the host plays frames with Escena.Paso, and physics runs in fixed steps of 1/60 s.
+// Bodies move by their velocity (no gravity, no collisions); box colliders give trigger messages and raycast hits.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -12,6 +12,8 @@ namespace UnityEngine
         internal static readonly List<Coroutine> corrutinas = new List<Coroutine>();
         internal static readonly List<(Object objeto, float cuando)> destrucciones = new List<(Object, float)>();
         static HashSet<(BoxCollider2D, BoxCollider2D)> contactos = new HashSet<(BoxCollider2D, BoxCollider2D)>();
+        const float pasoFijo = 1 / 60f;
+        static float fisica;
 
         public static void Paso(float segundos)
         {
@@ -24,11 +26,14 @@ namespace UnityEngine
                 comportamiento.iniciado = true;
                 comportamiento.Llamar("Start");
             }
-            foreach (Rigidbody2D cuerpo in Activos().SelectMany(objeto => objeto.componentes.OfType<Rigidbody2D>()))
+            for (fisica += segundos; fisica >= pasoFijo; fisica -= pasoFijo)
             {
-                cuerpo.transform.position = cuerpo.transform.position + (Vector3)(cuerpo.velocity * segundos);
+                foreach (Rigidbody2D cuerpo in Activos().SelectMany(objeto => objeto.componentes.OfType<Rigidbody2D>()))
+                {
+                    cuerpo.transform.position = cuerpo.transform.position + (Vector3)(cuerpo.velocity * pasoFijo);
+                }
+                Contactos();
             }
-            Contactos();
             foreach (MonoBehaviour comportamiento in comportamientos.Where(comportamiento => comportamiento.iniciado))
             {
                 if (comportamiento.enabled && comportamiento.gameObject.activeInHierarchy)
@@ -62,6 +67,7 @@ namespace UnityEngine
             Input.Limpiar();
             Time.time = 0;
             Time.frameCount = 0;
+            fisica = 0;
         }
 
         internal static List<GameObject> Activos()

@@ -20,12 +20,12 @@ public class MenusPruebas : Prueba
         return puerta;
     }
 
-    static void PulsarE()
+    static void PulsarE(float segundos = 1 / 60f)
     {
         Input.Pulsar("E");
-        Jugar(1);
+        Escena.Paso(segundos);
         Input.Soltar("E");
-        Jugar(1);
+        Jugar(2);
     }
 
     [Fact]
@@ -38,11 +38,11 @@ public class MenusPruebas : Prueba
         Jugar(2);
         Assert.Same(cerrada, puerta.GetComponent<SpriteRenderer>().sprite);
         Assert.True(puerta.Abrir.activeSelf);
-        PulsarE();
+        PulsarE(0.04f);
         Assert.Equal("Abierta", PlayerPrefs.GetString("Puerta2", ""));
         Assert.Same(abierta, puerta.GetComponent<SpriteRenderer>().sprite);
         Assert.Equal((false, true, "Lobby"), (puerta.Abrir.activeSelf, puerta.press.activeSelf, SceneManager.GetActiveScene().name));
-        PulsarE();
+        PulsarE(1 / 120f);
         Assert.Equal("Nivel2", SceneManager.GetActiveScene().name);
     }
 
@@ -70,8 +70,9 @@ public class MenusPruebas : Prueba
     {
         Nivel1 nivel = new Nivel1();
         nivel.jugador.transform.position = new Vector2(10, 0);
-        nivel.Jugar(1);
+        nivel.Jugar(2);
         Input.Pulsar("E");
+        Escena.Paso(1 / 120f);
         nivel.Jugar(1);
         Assert.Equal(("Cerrada", "Lobby"), (PlayerPrefs.GetString("Puerta2", ""), SceneManager.GetActiveScene().name));
     }

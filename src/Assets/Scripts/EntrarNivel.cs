@@ -15,10 +15,20 @@ public class EntrarNivel : MonoBehaviour
     public string EstadoDefault;
    
     public string nivel;
+    bool dentro;
+    bool pulsado;
+    private void Update()
+    {
+        if (dentro && Input.GetKeyDown(KeyCode.E))
+        {
+            pulsado = true;
+        }
+    }
     private void OnTriggerStay2D(Collider2D collision)
     {
         if (collision.CompareTag("Player"))
         {
+            dentro = true;
             if(PlayerPrefs.GetString(PuertaActual + PlayerPrefs.GetString("Slot", ""), EstadoDefault) == "Bloqueada")
             {
                 Bloqueo.SetActive(true);
@@ -26,8 +36,9 @@ public class EntrarNivel : MonoBehaviour
             else if (PlayerPrefs.GetString(PuertaActual + PlayerPrefs.GetString("Slot", ""), EstadoDefault) == "Cerrada")
             {
                 Abrir.SetActive(true);
-                if (Input.GetKeyDown(KeyCode.E))
+                if (pulsado)
                 {
+                    pulsado = false;
                     Abrir.SetActive(false);
 
                     PlayerPrefs.SetString(PuertaActual + PlayerPrefs.GetString("Slot", ""), "Abierta");
@@ -37,8 +48,9 @@ public class EntrarNivel : MonoBehaviour
             else
             {
                 press.SetActive(true);
-                if (Input.GetKeyDown(KeyCode.E))
+                if (pulsado)
                 {
+                    pulsado = false;
                     SceneManager.LoadScene(nivel);
                 }
             }
@@ -47,6 +59,8 @@ public class EntrarNivel : MonoBehaviour
     }
     private void OnTriggerExit2D(Collider2D collision)
     {
+        dentro = false;
+        pulsado = false;
         press.SetActive(false);
         Abrir.SetActive(false);
         Bloqueo.SetActive(false);

@@ -5,13 +5,24 @@ public class LobbyLevel : MonoBehaviour
 {
     public GameObject press;
     public string puertadesbloqueada;
+    bool dentro;
+    bool pulsado;
+    private void Update()
+    {
+        if (dentro && Input.GetKeyDown(KeyCode.E))
+        {
+            pulsado = true;
+        }
+    }
     private void OnTriggerStay2D(Collider2D collision)
     {
         if (collision.CompareTag("Player"))
         {
+            dentro = true;
             press.SetActive(true);
-            if (Input.GetKeyDown(KeyCode.E))
+            if (pulsado)
             {
+                pulsado = false;
                 PlayerPrefs.SetString(puertadesbloqueada + PlayerPrefs.GetString("Slot", ""), "Cerrada");
                 SceneManager.LoadScene("Lobby");
                
@@ -20,6 +31,8 @@ public class LobbyLevel : MonoBehaviour
     }
     private void OnTriggerExit2D(Collider2D collision)
     {
+        dentro = false;
+        pulsado = false;
         press.SetActive(false);
     }
 }
