@@ -4,14 +4,14 @@ public class Bolas : MonoBehaviour
 {
     Transform cuerpo;
     HingeJoint2D punto;
-   JointMotor2D moto;
+   JointMotor2D motor;
    
     // Start is called before the first frame update
     void Start()
     {
         cuerpo = GetComponent<Transform>();
         punto = GetComponent<HingeJoint2D>();
-        moto = punto.motor;
+        motor = punto.motor;
     }
 
     // Update is called once per frame
@@ -19,14 +19,14 @@ public class Bolas : MonoBehaviour
     {
         if (cuerpo.localRotation.z < -0.31f)
         {
-            moto.motorSpeed = -33;
-            punto.motor = moto;
+            motor.motorSpeed = -33;
+            punto.motor = motor;
         }
 
         if (cuerpo.localRotation.z > 0.31f)
         {
-            moto.motorSpeed = 33;
-            punto.motor = moto;
+            motor.motorSpeed = 33;
+            punto.motor = motor;
         }
     }
 }

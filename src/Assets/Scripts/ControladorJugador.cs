@@ -20,11 +20,11 @@ public class ControladorJugador : MonoBehaviour
     bool atackando;
     
 
-    bool murir = false;
+    bool muerto = false;
     float memuero;
    
   
-    SpriteRenderer mmm;
+    SpriteRenderer sprite;
     public GameObject muerte;
     public GameObject off;
     public GameObject gameover;
@@ -39,16 +39,16 @@ public class ControladorJugador : MonoBehaviour
         cuerpo = GetComponent<Rigidbody2D>();
         orientacion = GetComponent<Transform>();
         animator = GetComponent<Animator>();
-        mmm = GetComponent<SpriteRenderer>();
+        sprite = GetComponent<SpriteRenderer>();
     }
 
     public void AddDamage()
     {
-        if (murir == false)
+        if (muerto == false)
         {
             PlayerPrefs.SetString("Morir", "muerto");
             memuero = Time.time;
-            murir = true;
+            muerto = true;
             animator.SetBool("Quieto", true);
             cuerpo.velocity = Vector3.zero;
             detector.SetActive(false);
@@ -93,7 +93,7 @@ public class ControladorJugador : MonoBehaviour
 
 
 
-            mmm.color = Color.Lerp(Color.white, Color.red, r);
+            sprite.color = Color.Lerp(Color.white, Color.red, r);
             yield return new WaitForSeconds(0.0066666f);
         }
 
@@ -105,7 +105,7 @@ public class ControladorJugador : MonoBehaviour
             Instantiate(off, transform.position, Quaternion.identity);
             yield return new WaitForSeconds(0.4f);
             Instantiate(muerte, transform.position, Quaternion.identity);
-            mmm.enabled = false;
+            sprite.enabled = false;
             yield return new WaitForSeconds(1f);
 
             puntajegame.text = PlayerPrefs.GetInt("Puntaje" + PlayerPrefs.GetString("Slot", ""), 0).ToString();
@@ -131,7 +131,7 @@ public class ControladorJugador : MonoBehaviour
 
     void Update()
     {
-        if (murir == false)
+        if (muerto == false)
         {
             PlayerPrefs.SetString("Morir", "vivo");
             if (PlayerPrefs.GetInt("GafasE" + PlayerPrefs.GetString("Slot", ""), 0) == 1)
@@ -144,11 +144,11 @@ public class ControladorJugador : MonoBehaviour
             }
             if (PlayerPrefs.GetInt("EspadaE" + PlayerPrefs.GetString("Slot", ""), 0) == 1)
             {
-                mmm.color = Color.Lerp(Color.white, Color.red, 0.5f);
+                sprite.color = Color.Lerp(Color.white, Color.red, 0.5f);
             }
             else
             {
-                mmm.color = Color.Lerp(Color.white, Color.red, 0f);
+                sprite.color = Color.Lerp(Color.white, Color.red, 0f);
             }
             if (PlayerPrefs.GetInt("BotasE" + PlayerPrefs.GetString("Slot", ""), 0) == 1)
             {

@@ -7,7 +7,7 @@ public class Equipar : MonoBehaviour
     public string objetoComprar;
     public string objetoEquipado;
     TextMeshProUGUI texto;
-    Button boteni;
+    Button botón;
     public void equipar()
     {
       if(PlayerPrefs.GetInt(objetoEquipado + PlayerPrefs.GetString("Slot", ""), 0) == 0)
@@ -23,7 +23,7 @@ public class Equipar : MonoBehaviour
     }
     public void Start()
     {
-        boteni = GetComponent<Button>();
+        botón = GetComponent<Button>();
         texto = GetComponentInChildren<TextMeshProUGUI>();
         if (PlayerPrefs.GetInt(objetoEquipado + PlayerPrefs.GetString("Slot", ""), 0) == 1)
         {
@@ -38,7 +38,7 @@ public class Equipar : MonoBehaviour
     {
        if(PlayerPrefs.GetString(objetoComprar + PlayerPrefs.GetString("Slot", ""), "")=="Comprado")
         {
-            boteni.interactable = true;
+            botón.interactable = true;
         }
     }
 }

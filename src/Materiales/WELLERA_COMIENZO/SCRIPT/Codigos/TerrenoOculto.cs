@@ -3,18 +3,18 @@ using UnityEngine.Tilemaps;
 
 public class TerrenoOculto : MonoBehaviour
 {
-    private TilemapRenderer tilemappp;
+    private TilemapRenderer tilemap;
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
         if (collision.gameObject.CompareTag("Player"))
         {
-            tilemappp.enabled = false;
+            tilemap.enabled = false;
         }
     }
 
     private void Start()
     {
-        tilemappp = GetComponent<TilemapRenderer>();
+        tilemap = GetComponent<TilemapRenderer>();
     }
 }

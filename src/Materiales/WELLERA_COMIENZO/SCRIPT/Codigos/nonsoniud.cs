@@ -2,17 +2,17 @@ using UnityEngine;
 
 public class nonsoniud : MonoBehaviour
 {
-    AudioSource sadasd;
+    AudioSource sonido;
     // Start is called before the first frame update
     void Start()
     {
-        sadasd = GetComponent<AudioSource>();
+        sonido = GetComponent<AudioSource>();
     }
 
     // Update is called once per frame
     void Update()
     {
-        if(sadasd.isPlaying == false)
+        if(sonido.isPlaying == false)
         {
             Destroy(gameObject, 0f);
         }
