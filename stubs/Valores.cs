@@ -16,6 +16,8 @@ namespace UnityEngine
             this.y = y;
         }
 
+        public float magnitude => Mathf.Sqrt(x * x + y * y);
+
         public static Vector2 zero => new Vector2(0, 0);
         public static Vector2 left => new Vector2(-1, 0);
         public static Vector2 right => new Vector2(1, 0);

@@ -118,8 +118,7 @@ public class MurcielagoControl : MonoBehaviour
                 {
                     cuerpo.velocity = new Vector2(person.position.x - murcielago.position.x, person.position.y - murcielago.position.y);
 
-                    float ma = cuerpo.velocity.x * cuerpo.velocity.x + cuerpo.velocity.y * cuerpo.velocity.y;
-                    if (Mathf.Sqrt(ma) < 2.0f)
+                    if (cuerpo.velocity.magnitude < 2.0f)
                     {
                         cuerpo.velocity = cuerpo.velocity * 3;
                     }
